@@ -1,0 +1,44 @@
+using UnityEngine;
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+/// <summary>
+/// Holds path data for the human as parallel arrays, one entry per waypoint.
+/// </summary>
+[Serializable]
+public class HumanPathScript : MonoBehaviour
+{
+	public UnityScript.Lang.Array xPos;
+
+	public UnityScript.Lang.Array zPos;
+
+	public UnityScript.Lang.Array yRot;
+
+	public UnityScript.Lang.Array delay;
+
+	public HumanPathScript()
+	{
+		xPos = new UnityScript.Lang.Array();
+		zPos = new UnityScript.Lang.Array();
+		yRot = new UnityScript.Lang.Array();
+		delay = new UnityScript.Lang.Array();
+	}
+
+	/// <summary>
+	/// Only the first waypoint is filled in: x, z, a y rotation in degrees and a delay.
+	/// </summary>
+	public virtual void Start()
+	{
+		xPos[0] = -2.57f;
+		zPos[0] = 2.1f;
+		yRot[0] = -90;
+		delay[0] = 10;
+		MoveOnPath();
+	}
+
+	public virtual void MoveOnPath()
+	{
+		int num = 0;
+	}
+}
