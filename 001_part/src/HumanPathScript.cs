@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
@@ -34,11 +35,26 @@ public class HumanPathScript : MonoBehaviour
 		zPos[0] = 2.1f;
 		yRot[0] = -90;
 		delay[0] = 10;
-		MoveOnPath();
+		StartCoroutine(MoveOnPath());
 	}
 
-	public virtual void MoveOnPath()
+	/// <summary>
+	/// Stands the human on each waypoint in turn, its own height kept, turned to the waypoint's y
+	/// rotation, and waits the waypoint's delay in seconds of game time before the next one.
+	/// </summary>
+	public virtual IEnumerator MoveOnPath()
 	{
 		int num = 0;
+		while (num < xPos.length)
+		{
+			transform.position = new Vector3(Convert.ToSingle(xPos[num]), transform.position.y, Convert.ToSingle(zPos[num]));
+			Quaternion rotation = transform.rotation;
+			Vector3 eulerAngles = rotation.eulerAngles;
+			eulerAngles.y = Convert.ToSingle(yRot[num]);
+			rotation.eulerAngles = eulerAngles;
+			transform.rotation = rotation;
+			yield return new WaitForSeconds(Convert.ToSingle(delay[num]));
+			num++;
+		}
 	}
 }

@@ -69,6 +69,7 @@ public class HumanState : MonoBehaviour {
 		if(dis < distanceFrom){
 			Debug.Log(dis);
 			state = (int)State.stealing;
+			StartCoroutine(change());
 		}else{
 			float step = speed*Time.deltaTime;
 			// The target's height is replaced with our own, so movement stays on the horizontal
@@ -95,7 +96,6 @@ public class HumanState : MonoBehaviour {
 
 	void Stealing(){
 			anim.SetInteger("State", state);
-			change();
 	}
 
 	void Scared(){
@@ -115,7 +115,7 @@ public class HumanState : MonoBehaviour {
 		}
 	}
 
-	IEnumerable change(){
+	IEnumerator change(){
 		yield return new WaitForSeconds(5);
 		state = (int)State.idle;
 		waitOnIdle = 0;
