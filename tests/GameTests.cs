@@ -116,7 +116,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BarkDestroysTheMonsterInFrontOnly()
+	public void BarkDestroysTheMonsterInFrontOnlyAndNotWhilePaused()
 	{
 		Play();
 		var front = Monster(2, -2);
@@ -125,6 +125,12 @@ public class GameTests
 		Assert.False(front);
 		Assert.True(behind);
 		Assert.Equal(10f - 5 / 60f, MainGameScript.currentNoise, 3);
+		Program.Step("1 click 760 560");
+		float noise = MainGameScript.currentNoise;
+		var whilePaused = Monster(2, -2);
+		Program.Step("1 X");
+		Assert.True(whilePaused);
+		Assert.Equal(noise, MainGameScript.currentNoise);
 	}
 
 	[Fact]
@@ -225,7 +231,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void HumanIdlesWalksStealsFor5sThenIdlesAgain()
+	public void HumanIdlesWalksStealsFor5sThenIdlesAndPicksAgain()
 	{
 		Play();
 		Game().monstersPerWave = 0;
@@ -238,12 +244,15 @@ public class GameTests
 		Assert.Equal(3, human.state);
 		Program.Step("295");
 		Assert.Equal(3, human.state);
+		foreach (var place in GameObject.FindGameObjectsWithTag("stealPlaces"))
+			place.transform.position = new Vector3(2, 1, 3);
 		Program.Step("10");
 		Assert.Equal(2, human.state);
 		Program.Step("50");
 		Assert.Equal(2, human.state);
 		Program.Step("15");
-		Assert.Equal(3, human.state);
+		Assert.Equal(1, human.state);
+		Assert.Equal(new Vector3(2, 1, 3), human.target);
 	}
 
 	[Fact]

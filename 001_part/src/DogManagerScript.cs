@@ -90,9 +90,9 @@ public class DogManagerScript : MonoBehaviour
 			Vector3 vector4;
 			transform.position = vector4 = position8;
 		}
-		// Bark fires once per key press and costs a fixed 10 noise, while growl runs every held
-		// frame and costs 15 noise per second.
-		if (Input.GetKeyDown(KeyCode.X) || Input.GetKeyDown(KeyCode.Space))
+		// Bark fires once per key press, not while paused, and costs a fixed 10 noise, while growl
+		// runs every held frame and costs 15 noise per second.
+		if (!(Time.timeScale == 0f) && (Input.GetKeyDown(KeyCode.X) || Input.GetKeyDown(KeyCode.Space)))
 			Bark();
 		if (Input.GetKey(KeyCode.Z) || Input.GetKey(KeyCode.A))
 			Growl();

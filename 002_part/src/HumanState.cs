@@ -119,6 +119,7 @@ public class HumanState : MonoBehaviour {
 		yield return new WaitForSeconds(5);
 		state = (int)State.idle;
 		waitOnIdle = 0;
+		pickedTarget = false;
 		anim.SetInteger("State", state);
 	}
 }
