@@ -22,8 +22,7 @@ public class CameraScript : MonoBehaviour
 		transform.LookAt(dog.position);
 		float z = dog.position.z * 0.60f;
 		Vector3 position = transform.position;
-		float num = (position.z = z);
-		Vector3 vector;
-		transform.position = vector = position;
+		position.z = z;
+		transform.position = position;
 	}
 }

@@ -45,7 +45,6 @@ public class GameUIScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		if (!timeNoiseTexture)
 		{
 			Debug.LogError("Assign a Texture to healthNoiseTexture in the inspector.");
@@ -89,7 +88,7 @@ public class GameUIScript : MonoBehaviour
 		if (!showingControls)
 		{
 			GUI.DrawTexture(new Rect((float)screenWidth * 0.1f, (float)screenHeight * 0.1f, (float)screenWidth * 0.8f, (float)screenHeight * 0.8f), pauseMenu);
-			GUI.color = new Color(1f, 1f, 1f, (float)1);
+			GUI.color = new Color(1f, 1f, 1f, 1f);
 			if (GUI.Button(new Rect((float)screenWidth * 0.17f, (float)screenHeight * 0.265f, (float)screenWidth * 0.285f, (float)screenHeight * 0.06f), string.Empty))
 			{
 				// Time scale is restored, or the reloaded level would start frozen.
@@ -106,7 +105,7 @@ public class GameUIScript : MonoBehaviour
 		}
 		// Read after the buttons above, so a click on the controls button shows that screen in the
 		// same pass.
-		if (showingControls == flag)
+		if (showingControls)
 		{
 			GUI.DrawTexture(new Rect((float)screenWidth * 0.1f, (float)screenHeight * 0.1f, (float)screenWidth * 0.8f, (float)screenHeight * 0.8f), controlsScreen);
 			if (GUI.Button(new Rect((float)screenWidth * 0.7f, (float)screenHeight * 0.75f, (float)screenWidth * 0.2f, (float)screenHeight * 0.1f), string.Empty))

@@ -42,7 +42,7 @@ public class MainGameScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if (!(bool)(UnityEngine.Object)human)
+		if (!human)
 			human = GameObject.FindGameObjectWithTag("Human").transform;
 			
 		startingTime = 60;
@@ -67,22 +67,16 @@ public class MainGameScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SpawnMonsters()
 	{
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		for (; ; )
 		{
-			int monsterCounter;
-			monsterCounter = default(int);
-			monsterCounter = 0;
+			int monsterCounter = 0;
 			while (monsterCounter < monstersPerWave)
 			{
-				float xPos;
-				xPos = default(float);
-				float zPos;
-				zPos = default(float);
 				// The integer overload of Range excludes the upper bound, so x lands on -3 to 2
 				// and z on -5 to 4.
-				xPos = UnityEngine.Random.Range((int)(-3), 3);
-				zPos = UnityEngine.Random.Range((int)(-5), 5);
+				float xPos = UnityEngine.Random.Range(-3, 3);
+				float zPos = UnityEngine.Random.Range(-5, 5);
 				// Spots within the safety distance are retried, so the loop can spin without end
 				// if no valid spot remains.
 				if (!(Vector3.Distance(new Vector3(human.position.x, 0, human.position.z), new Vector3(xPos, 0, zPos)) <= humanSafetyDist))
@@ -91,7 +85,7 @@ public class MainGameScript : MonoBehaviour
 					monsterCounter++;
 				}
 			}
-			yield return new WaitForSeconds((float)waveInterval);
+			yield return new WaitForSeconds(waveInterval);
 		}
 	}
 }

@@ -17,7 +17,7 @@ public class MonsterScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if (!(bool)(UnityEngine.Object)human)
+		if (!human)
 			human = GameObject.FindGameObjectWithTag("Human").transform;
 	}
 
@@ -27,17 +27,14 @@ public class MonsterScript : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float num = Mathf.Lerp(transform.position.x, human.position.x, Time.deltaTime * smoothTime);
+		float x = Mathf.Lerp(transform.position.x, human.position.x, Time.deltaTime * smoothTime);
 		Vector3 position = transform.position;
-		float num2;
-		Vector3 vector3;
-		Vector3 vector2;
-		float num3 = (position.x = num2 = num);
-		transform.position = vector2 = position;
-		float num4 = Mathf.Lerp(transform.position.z, human.position.z, Time.deltaTime * smoothTime);
-		Vector3 position2 = transform.position;
-		float num5 = (position2.z = num4);
-		transform.position = vector3 = position2;
+		position.x = x;
+		transform.position = position;
+		float z = Mathf.Lerp(transform.position.z, human.position.z, Time.deltaTime * smoothTime);
+		position = transform.position;
+		position.z = z;
+		transform.position = position;
 		transform.LookAt(human.position);
 		// The human's position is lifted to this monster's height so only ground distance counts;
 		// under 0.4 units loses.

@@ -14,7 +14,7 @@ public class WinScreenScript : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), winScreen);
-		GUI.color = new Color(1f, 1f, 1f, (float)0);
+		GUI.color = new Color(1f, 1f, 1f, 0f);
 		if (GUI.Button(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty))
 			Application.LoadLevel("TitleScreen");
 		GUI.color = new Color(1f, 1f, 1f, 1f);
