@@ -57,38 +57,26 @@ public class DogManagerScript : MonoBehaviour
 		if (Input.GetKey(KeyCode.LeftArrow))
 		{
 			Vector3 position = transform.position;
-			float num = position.z + (0f - dogSpeed) * Time.deltaTime;
-			Vector3 position2 = transform.position;
-			float num2 = (position2.z = num);
-			Vector3 vector;
-			transform.position = vector = position2;
+			position.z -= dogSpeed * Time.deltaTime;
+			transform.position = position;
 		}
 		if (Input.GetKey(KeyCode.RightArrow))
 		{
-			Vector3 position3 = transform.position;
-			float num3 = position3.z + dogSpeed * Time.deltaTime;
-			Vector3 position4 = transform.position;
-			float num4 = (position4.z = num3);
-			Vector3 vector2;
-			transform.position = vector2 = position4;
+			Vector3 position = transform.position;
+			position.z += dogSpeed * Time.deltaTime;
+			transform.position = position;
 		}
 		if (Input.GetKey(KeyCode.UpArrow))
 		{
-			Vector3 position5 = transform.position;
-			float num5 = position5.x + (0f - dogSpeed) * Time.deltaTime;
-			Vector3 position6 = transform.position;
-			float num6 = (position6.x = num5);
-			Vector3 vector3;
-			transform.position = vector3 = position6;
+			Vector3 position = transform.position;
+			position.x -= dogSpeed * Time.deltaTime;
+			transform.position = position;
 		}
 		if (Input.GetKey(KeyCode.DownArrow))
 		{
-			Vector3 position7 = transform.position;
-			float num7 = position7.x + dogSpeed * Time.deltaTime;
-			Vector3 position8 = transform.position;
-			float num8 = (position8.x = num7);
-			Vector3 vector4;
-			transform.position = vector4 = position8;
+			Vector3 position = transform.position;
+			position.x += dogSpeed * Time.deltaTime;
+			transform.position = position;
 		}
 		// Bark fires once per key press, not while paused, and costs a fixed 10 noise, while growl
 		// runs every held frame and costs 15 noise per second.
@@ -130,12 +118,10 @@ public class DogManagerScript : MonoBehaviour
 	public virtual void Bark()
 	{
 		MainGameScript.currentNoise += barkPenalty;
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag("Monster");
+		GameObject[] array = GameObject.FindGameObjectsWithTag("Monster");
 		for (int i = 0; i < array.GetLength(0); i++)
 		{
-			Vector3 vector = default(Vector3);
-			vector = array[i].transform.position - dogHead.position;
+			Vector3 vector = array[i].transform.position - dogHead.position;
 			vector.y = 0f;
 			if (!(Vector3.Angle(vector, dogHead.forward) >= barkCone) && !(Vector3.Distance(array[i].transform.position, dogHead.position) >= barkDist))
 				UnityEngine.Object.Destroy(array[i]);
@@ -149,18 +135,14 @@ public class DogManagerScript : MonoBehaviour
 	public virtual void Growl()
 	{
 		MainGameScript.currentNoise += growlPenalty * Time.deltaTime;
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag("Monster");
+		GameObject[] array = GameObject.FindGameObjectsWithTag("Monster");
 		for (int i = 0; i < array.GetLength(0); i++)
 		{
-			float num = default(float);
-			num = Vector3.Distance(array[i].transform.position, dogHead.position);
+			float num = Vector3.Distance(array[i].transform.position, dogHead.position);
 			if (!(num >= growlDist))
 			{
-				float num2 = default(float);
-				num2 = (growlDist - num) / growlDist;
-				Vector3 vector = default(Vector3);
-				vector = array[i].transform.position - dogHead.position;
+				float num2 = (growlDist - num) / growlDist;
+				Vector3 vector = array[i].transform.position - dogHead.position;
 				vector.y = 0f;
 				if (!(Vector3.Angle(vector, dogHead.forward) >= growlCone))
 					array[i].transform.position = array[i].transform.position + vector.normalized * growlStr * num2 * Time.deltaTime;
