@@ -44,17 +44,17 @@ public class HumanPathScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator MoveOnPath()
 	{
-		int num = 0;
-		while (num < xPos.length)
+		int waypoint = 0;
+		while (waypoint < xPos.length)
 		{
-			transform.position = new Vector3(Convert.ToSingle(xPos[num]), transform.position.y, Convert.ToSingle(zPos[num]));
+			transform.position = new Vector3(Convert.ToSingle(xPos[waypoint]), transform.position.y, Convert.ToSingle(zPos[waypoint]));
 			Quaternion rotation = transform.rotation;
 			Vector3 eulerAngles = rotation.eulerAngles;
-			eulerAngles.y = Convert.ToSingle(yRot[num]);
+			eulerAngles.y = Convert.ToSingle(yRot[waypoint]);
 			rotation.eulerAngles = eulerAngles;
 			transform.rotation = rotation;
-			yield return new WaitForSeconds(Convert.ToSingle(delay[num]));
-			num++;
+			yield return new WaitForSeconds(Convert.ToSingle(delay[waypoint]));
+			waypoint++;
 		}
 	}
 }
